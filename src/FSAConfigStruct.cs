@@ -51,4 +51,39 @@ namespace DLLFSA.Wrapper
 		public string				fileGroup;
 		public FsaTypeStruct		fileTypesProGroup;
 	}
+
+	/// <summary>Files and bytes per size class in one time slot.</summary>
+	[StructLayout(LayoutKind.Sequential,CharSet = CharSet.Unicode)]
+	public struct FsaTimeStruct
+	{
+		[MarshalAs(UnmanagedType.ByValArray, SizeConst = (int)Constants.MAX_FILESIZE_BOUNDARIES)]
+		public UInt64 [] fileCounter;
+		[MarshalAs(UnmanagedType.ByValArray, SizeConst = (int)Constants.MAX_FILESIZE_BOUNDARIES)]
+		public UInt64 [] totalSum;
+	}
+
+	/// <summary>A file type group: dotless extensions of MAX_FILE_EXTENSION chars, up to an empty one.</summary>
+	[StructLayout(LayoutKind.Sequential,CharSet = CharSet.Unicode)]
+	public struct FsaTypeStruct
+	{
+		[MarshalAs(UnmanagedType.ByValArray, SizeConst = (int)(Constants.MAX_FILE_TYPES_PRO_GROUP * Constants.MAX_FILE_EXTENSION))]
+		public char [] fileTypes;
+		public UInt64 fileCounter;
+		public UInt64 totalSum;
+	}
+
+	[StructLayout(LayoutKind.Sequential,CharSet = CharSet.Unicode)]
+	public struct FsaLicense
+	{
+		[MarshalAs(UnmanagedType.ByValTStr, SizeConst = (int)Constants.MAX_SERIAL_NUMBER)]
+		public string serialNumber;
+	}
+
+	/// <summary>A drive's size and free space in bytes.</summary>
+	[StructLayout(LayoutKind.Sequential,CharSet = CharSet.Unicode)]
+	public struct FsaDriveStruct
+	{
+		public UInt64 totalSize;
+		public UInt64 freeSize;
+	}
 }
