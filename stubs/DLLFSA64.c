@@ -24,9 +24,9 @@ static char *utf8(const uint16_t *w, size_t max, char *out)
 	while (len < max && w[len]) len++;
 	len *= 2;
 	char *in = (char *)w, *o = out;
-	iconv_t cd = iconv_open("UTF-8", "UTF-16LE");
+	static __thread iconv_t cd;
+	if (!cd) cd = iconv_open("UTF-8", "UTF-16LE");
 	iconv(cd, &in, &len, &o, &n);
-	iconv_close(cd);
 	*o = 0;
 	return out;
 }
